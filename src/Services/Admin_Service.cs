@@ -79,8 +79,7 @@ namespace Atlantic_Project.Services
                 admin.Address = collection["address"];
                 admin.Phone_No = collection["phone"];
                 admin.Is_Active = Constants.Active;
-                admin.Created_At = Utils.App_Utils.getCurrentTime();
-                admin.Updated_At = admin.Created_At;
+                admin.Updated_At = Utils.App_Utils.getCurrentTime();
                 db.SaveChanges();
             }
             catch (Exception ex)

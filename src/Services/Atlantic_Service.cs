@@ -109,11 +109,11 @@ namespace Atlantic_Project.Services
 
                 if (!string.IsNullOrEmpty(description) && !string.IsNullOrEmpty(quantity) && !string.IsNullOrEmpty(footage) && !string.IsNullOrEmpty(price) && !string.IsNullOrEmpty(deposit))
                 {
-                    string[] description_array = description.Split(char.Parse(","));
-                    string[] quantity_array = quantity.Split(char.Parse(","));
-                    string[] footage_array = footage.Split(char.Parse(","));
-                    string[] price_array = price.Split(char.Parse(","));
-                    string[] deposit_array = deposit.Split(char.Parse(","));
+                    string[] description_array = collection.GetValues("description");
+                    string[] quantity_array = collection.GetValues("quantity");
+                    string[] footage_array = collection.GetValues("footage");
+                    string[] price_array = collection.GetValues("price");
+                    string[] deposit_array = collection.GetValues("deposit");
 
                 
                     for (int i = 0; i < description_array.Length; i++)
@@ -165,8 +165,7 @@ namespace Atlantic_Project.Services
             setting.Bank_Area_Address = collection["bank_address_area"];
             setting.Bank_Phone = collection["bank_phone"];
             setting.Is_Active = Constants.Active;
-            setting.Created_At = Utils.App_Utils.getCurrentTime();
-            setting.Updated_At = setting.Created_At;
+            setting.Updated_At = Utils.App_Utils.getCurrentTime();
             db.SaveChanges();
 
 

@@ -115,18 +115,16 @@ namespace Atlantic_Project.Services
                 string footage = collection["footage"];
                 string price = collection["price"];
                 string deposit = collection["deposit"];
-                // Product fields arrive as parallel comma-joined lists, one entry per line, so
-                // every list must hold the same count. A list shorter than descriptions makes the
+                // Product fields arrive as repeated form fields, one value per line, so every
+                // list must hold the same count. A list shorter than descriptions makes the
                 // indexing below throw.
                 if (description != "" && quantity != "" && footage != "" && price != "" && deposit != "")
                 {
-                    // A description that itself contains a comma is split into two entries and
-                    // shifts every later line.
-                    string[] descriptions = description.Split(char.Parse(","));
-                    string[] quantities = quantity.Split(char.Parse(","));
-                    string[] footages = footage.Split(char.Parse(","));
-                    string[] prices = price.Split(char.Parse(","));
-                    string[] deposits = deposit.Split(char.Parse(","));
+                    string[] descriptions = collection.GetValues("description");
+                    string[] quantities = collection.GetValues("quantity");
+                    string[] footages = collection.GetValues("footage");
+                    string[] prices = collection.GetValues("price");
+                    string[] deposits = collection.GetValues("deposit");
                     
                     for (int i = 0; i < descriptions.Length; ++i)
                     {
@@ -182,10 +180,7 @@ namespace Atlantic_Project.Services
             setting.Bank_Phone = collection["bank_phone"];
             
             setting.Is_Active = AppConstants.Constants.Active;
-            // Created_At is reset on every edit, so it ends up equal to the time of the last
-            // change.
-            setting.Created_At = Atlantic_Project.Utils.App_Utils.getCurrentTime();
-            setting.Updated_At = setting.Created_At;
+            setting.Updated_At = Atlantic_Project.Utils.App_Utils.getCurrentTime();
 
             db.SaveChanges();
         }
