@@ -25,7 +25,7 @@ namespace Atlantic_Project.Tests
             Admin admin = Sign_Up("secret");
             var home = Serve(new HomeController());
             var wrong = (RedirectToRouteResult)home.Login(Form("email", admin.Email, "password", "guess"));
-            Assert.Equal("Home", wrong.RouteValues["controller"]);
+            Assert.Equal(new object[] { "Home", "Index" }, new[] { wrong.RouteValues["controller"], wrong.RouteValues["action"] });
             Assert.Null(home.Session["admin_id"]);
             var right = (RedirectToRouteResult)home.Login(Form("email", admin.Email, "password", "secret"));
             Assert.Equal("Admin", right.RouteValues["controller"]);
