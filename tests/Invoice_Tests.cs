@@ -52,6 +52,7 @@ namespace Atlantic_Project.Tests
             Assert.Equal(new[] { "Granite, polished", "Marble" }, ((System.Collections.IEnumerable)lines).Cast<dynamic>().Select(x => (string)x.Item_Description));
             Assert.Equal(10.5m, (decimal)lines[1].Footage);
             Assert.Equal(id + 1, (int)Controller(company).Create_Invoice().ViewBag.invoice_number);
+            Assert.Empty(Service(company).find_product_by_invoice(Post_Invoice(company)));
         }
 
         [Theory, InlineData("Atlantic"), InlineData("Brother")]

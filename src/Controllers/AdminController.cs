@@ -6,6 +6,7 @@ using System.Web.Mvc;
 
 namespace Atlantic_Project.Controllers
 {
+    [Login_Filter]
     public class AdminController : Controller
     {
         Admin_Service admin_service = new Admin_Service();
@@ -28,7 +29,7 @@ namespace Atlantic_Project.Controllers
         {
             Admin admin = new Admin();
             admin_service.Create(collection, admin);
-            return Redirect(Request.UrlReferrer.ToString());
+            return Redirect(Request.UrlReferrer?.ToString() ?? Url.Action("Sign_Up"));
         }
         public ActionResult Edit_Sign_Up_Admin(int id)
         {
@@ -51,6 +52,7 @@ namespace Atlantic_Project.Controllers
         {
             return View();
         }
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult Delete_Admin(int id)
         {
             var admin = admin_service.find(id);

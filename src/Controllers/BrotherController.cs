@@ -6,6 +6,7 @@ using System.Web.Mvc;
 
 namespace Atlantic_Project.Controllers
 {
+    [Login_Filter]
     public class BrotherController : Controller
     {
         Brother_Service brother_service = new Brother_Service();
@@ -27,10 +28,11 @@ namespace Atlantic_Project.Controllers
         {
             return View(brother_service.listOfAllBrotherInvoice());
         }
+        [HttpPost, ValidateAntiForgeryToken]
         public ActionResult Delete(int id)
         {
             brother_service.Delete_Invoice(id);
-            return Redirect(Request.UrlReferrer.ToString());
+            return Redirect(Request.UrlReferrer?.ToString() ?? Url.Action("List_Invoice"));
         }
         public ActionResult Print_Invoice(int id)
         {

@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;
+using System.Web.Helpers;
 using System.Web.Mvc;
 
 namespace Atlantic_Project.Services
@@ -32,7 +33,7 @@ namespace Atlantic_Project.Services
             Login_Service status = new Login_Service();
             try
             {
-                Admin admin = db.Admins.Where(x => x.Email == email && x.Password == password).First();
+                Admin admin = db.Admins.Where(x => x.Email == email && x.Is_Active == Constants.Active).ToList().First(x => Crypto.VerifyHashedPassword(x.Password, password));
                 status.obj = admin;
                 status.status = 1;
                 return status;
@@ -52,7 +53,7 @@ namespace Atlantic_Project.Services
             {
                 admin.Name = collection["name"];
                 admin.Email = collection["email"];
-                admin.Password = collection["password"];
+                admin.Password = Crypto.HashPassword(collection["password"]);
                 admin.CNIC = collection["cnic"];
                 admin.Address = collection["address"];
                 admin.Phone_No = collection["phone"];
@@ -74,7 +75,10 @@ namespace Atlantic_Project.Services
                
                 admin.Name = collection["name"];
                 admin.Email = collection["email"];
-                admin.Password = collection["password"];
+                if (!string.IsNullOrEmpty(collection["password"]))
+                {
+                    admin.Password = Crypto.HashPassword(collection["password"]);
+                }
                 admin.CNIC = collection["cnic"];
                 admin.Address = collection["address"];
                 admin.Phone_No = collection["phone"];

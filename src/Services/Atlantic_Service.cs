@@ -145,6 +145,7 @@ namespace Atlantic_Project.Services
                             eve.Entry.Entity.GetType().FullName, err.PropertyName, err.ErrorMessage);
                     }
                 }
+                throw;
             }
         }
 

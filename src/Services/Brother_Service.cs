@@ -118,7 +118,7 @@ namespace Atlantic_Project.Services
                 // Product fields arrive as repeated form fields, one value per line, so every
                 // list must hold the same count. A list shorter than descriptions makes the
                 // indexing below throw.
-                if (description != "" && quantity != "" && footage != "" && price != "" && deposit != "")
+                if (!string.IsNullOrEmpty(description) && !string.IsNullOrEmpty(quantity) && !string.IsNullOrEmpty(footage) && !string.IsNullOrEmpty(price) && !string.IsNullOrEmpty(deposit))
                 {
                     string[] descriptions = collection.GetValues("description");
                     string[] quantities = collection.GetValues("quantity");
@@ -157,6 +157,7 @@ namespace Atlantic_Project.Services
                             validationError.ErrorMessage);
                     }
                 }
+                throw;
             }
         }
 
