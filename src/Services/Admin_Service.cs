@@ -25,7 +25,7 @@ namespace Atlantic_Project.Services
 
         public List<Admin> listOfAllAdmins()
         {
-            List<Admin> all_admins = db.Admins.Where(x => x.Is_Active == 1).ToList();
+            List<Admin> all_admins = db.Admins.Where(x => x.Is_Active == Constants.Active).ToList();
             return all_admins;
         }
         public Login_Service checkLogin(string email, string password)

@@ -39,7 +39,7 @@ namespace Atlantic_Project.Services
 
         public List<Atlantic_Invoice> listOfAllAtlanticInvoice()
         {
-            List<Atlantic_Invoice> all_invoices = db.Atlantic_Invoice.Where(x => x.Is_Active == 1).ToList();
+            List<Atlantic_Invoice> all_invoices = db.Atlantic_Invoice.Where(x => x.Is_Active == Constants.Active).ToList();
             return all_invoices;
         }
 

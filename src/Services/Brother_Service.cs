@@ -41,7 +41,7 @@ namespace Atlantic_Project.Services
 
         public List<Brother_Invoice> listOfAllBrotherInvoice()
         {
-            List<Brother_Invoice> listBrotherInvoice = db.Brother_Invoice.Where(x => x.Is_Active == 1).ToList();
+            List<Brother_Invoice> listBrotherInvoice = db.Brother_Invoice.Where(x => x.Is_Active == AppConstants.Constants.Active).ToList();
             return listBrotherInvoice;
         }
 
