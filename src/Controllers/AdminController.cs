@@ -33,8 +33,7 @@ namespace Atlantic_Project.Controllers
         }
         public ActionResult Edit_Sign_Up_Admin(int id)
         {
-            var admin = admin_service.find(id);
-            return View(admin);
+            return View(admin_service.find(id));
         }
         [HttpPost]
         public ActionResult Edit_Sign_Up_Admin(int id, FormCollection collection)

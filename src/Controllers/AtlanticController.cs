@@ -44,8 +44,7 @@ namespace Atlantic_Project.Controllers
 
         public ActionResult Setting()
         {
-            var item = atlantic_service.find_atlantic_setting(Constants.Active);
-            return View(item);
+            return View(atlantic_service.find_atlantic_setting(Constants.Active));
         }
         [HttpPost]
         public ActionResult Setting(FormCollection collection)

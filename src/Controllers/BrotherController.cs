@@ -44,8 +44,7 @@ namespace Atlantic_Project.Controllers
 
         public ActionResult Setting()
         {
-            var item = brother_service.find_brother_setting(Constants.Active);
-            return View(item);
+            return View(brother_service.find_brother_setting(Constants.Active));
         }
         [HttpPost]
         public ActionResult Setting(FormCollection collection)

@@ -19,14 +19,12 @@ namespace Atlantic_Project.Services
 
         public Admin find(int id)
         {
-            Admin Admin = db.Admins.Find(id);
-            return Admin;
+            return db.Admins.Find(id);
         }
 
         public List<Admin> listOfAllAdmins()
         {
-            List<Admin> all_admins = db.Admins.Where(x => x.Is_Active == Constants.Active).ToList();
-            return all_admins;
+            return db.Admins.Where(x => x.Is_Active == Constants.Active).ToList();
         }
         public Login_Service checkLogin(string email, string password)
         {

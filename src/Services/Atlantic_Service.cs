@@ -27,20 +27,17 @@ namespace Atlantic_Project.Services
 
         public Atlantic_Invoice find(int id)
         {
-            Atlantic_Invoice atlantic = db.Atlantic_Invoice.Find(id);
-            return atlantic;
+            return db.Atlantic_Invoice.Find(id);
         }
 
         public Atlantic_Setting find_atlantic_setting(int id)
         {
-            Atlantic_Setting setting = db.Atlantic_Setting.Find(id);
-            return setting;
+            return db.Atlantic_Setting.Find(id);
         }
 
         public List<Atlantic_Invoice> listOfAllAtlanticInvoice()
         {
-            List<Atlantic_Invoice> all_invoices = db.Atlantic_Invoice.Where(x => x.Is_Active == Constants.Active).ToList();
-            return all_invoices;
+            return db.Atlantic_Invoice.Where(x => x.Is_Active == Constants.Active).ToList();
         }
 
         public int InvoiceMaxId()
@@ -48,8 +45,7 @@ namespace Atlantic_Project.Services
             try
             {
               
-                int max_id = db.Atlantic_Invoice.Max(x => x.Id);
-                return max_id;
+                return db.Atlantic_Invoice.Max(x => x.Id);
             }
             catch (Exception ex)
             {
@@ -62,8 +58,7 @@ namespace Atlantic_Project.Services
 
         public List<Atlantic_Product> find_product_by_invoice(int id)
         {
-            List<Atlantic_Product> Atlantic_Product_list = db.Atlantic_Product.Where(x => x.Atlantic_Invoice_Id == id).ToList();
-            return Atlantic_Product_list;
+            return db.Atlantic_Product.Where(x => x.Atlantic_Invoice_Id == id).ToList();
         }
 
         public void Create(FormCollection collection, Atlantic_Invoice invoice)

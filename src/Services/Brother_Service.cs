@@ -29,20 +29,17 @@ namespace Atlantic_Project.Services
 
         public Brother_Invoice find(int id)
         {
-            Brother_Invoice invoice = db.Brother_Invoice.Find(id);
-            return invoice;
+            return db.Brother_Invoice.Find(id);
         }
 
         public Brother_Setting find_brother_setting(int id)
         {
-            Brother_Setting setting = db.Brother_Setting.Find(id);
-            return setting;
+            return db.Brother_Setting.Find(id);
         }
 
         public List<Brother_Invoice> listOfAllBrotherInvoice()
         {
-            List<Brother_Invoice> listBrotherInvoice = db.Brother_Invoice.Where(x => x.Is_Active == AppConstants.Constants.Active).ToList();
-            return listBrotherInvoice;
+            return db.Brother_Invoice.Where(x => x.Is_Active == AppConstants.Constants.Active).ToList();
         }
 
         /// <summary>
@@ -53,8 +50,7 @@ namespace Atlantic_Project.Services
         {
             try
             {
-                int id = db.Brother_Invoice.Max(x => x.Id);
-                return id;
+                return db.Brother_Invoice.Max(x => x.Id);
             }
             catch (Exception)
             {
@@ -64,8 +60,7 @@ namespace Atlantic_Project.Services
 
         public List<Brother_Product> find_product_by_invoice(int id)
         {
-            List<Brother_Product> brother_products = db.Brother_Product.Where(x => x.Brother_Invoice_Id == id).ToList();
-            return brother_products;
+            return db.Brother_Product.Where(x => x.Brother_Invoice_Id == id).ToList();
         }
 
         /// <summary>

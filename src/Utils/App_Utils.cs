@@ -45,9 +45,7 @@ namespace Atlantic_Project.Utils
 
         public static string intTostr(int value)
         {
-            string valueStr = "";
-            valueStr = value.ToString();
-            return valueStr;
+            return value.ToString();
         }
 
         //Checking
@@ -91,9 +89,7 @@ namespace Atlantic_Project.Utils
 
         public static DateTime getDateWithoutTime()
         {
-            DateTime now = System.DateTime.Now;
-            DateTime dtResult = now.Date;
-            return dtResult;
+            return System.DateTime.Now.Date;
         }
     }
 }
