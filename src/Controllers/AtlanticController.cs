@@ -36,10 +36,10 @@ namespace Atlantic_Project.Controllers
         }
         public ActionResult Print_Invoice(int id)
         {
-            var items = atlantic_service.find(id);
+            var invoice = atlantic_service.find(id);
             ViewBag.products = atlantic_service.find_product_by_invoice(id);
             ViewBag.Setting = atlantic_service.find_atlantic_setting(Constants.Active);
-            return View(items);
+            return View(invoice);
         }
 
         public ActionResult Setting()

@@ -36,10 +36,10 @@ namespace Atlantic_Project.Controllers
         }
         public ActionResult Print_Invoice(int id)
         {
-            var items = brother_service.find(id);
+            var invoice = brother_service.find(id);
             ViewBag.products = brother_service.find_product_by_invoice(id);
             ViewBag.Setting = brother_service.find_brother_setting(Constants.Active);
-            return View(items);
+            return View(invoice);
         }
 
         public ActionResult Setting()
@@ -57,10 +57,10 @@ namespace Atlantic_Project.Controllers
 
         public ActionResult Print_Invoice_Test(int id)
         {
-            var items = brother_service.find(id);
+            var invoice = brother_service.find(id);
             ViewBag.products = brother_service.find_product_by_invoice(id);
             ViewBag.Setting = brother_service.find_brother_setting(Constants.Active);
-            return View(items);
+            return View(invoice);
         }
 
     }

@@ -15,14 +15,14 @@ namespace Atlantic_Project.Services
     {
         Database1Entities db = new Database1Entities();
         
-        public void add(Atlantic_Invoice atlantic)
+        public void add(Atlantic_Invoice invoice)
        {
-            db.Atlantic_Invoice.Add(atlantic);
+            db.Atlantic_Invoice.Add(invoice);
         }
 
-        public void add_atlantic_product(Atlantic_Product atlantic)
+        public void add_atlantic_product(Atlantic_Product product)
         {
-            db.Atlantic_Product.Add(atlantic);
+            db.Atlantic_Product.Add(product);
         }
 
         public Atlantic_Invoice find(int id)
@@ -113,19 +113,19 @@ namespace Atlantic_Project.Services
                 
                     for (int i = 0; i < description_array.Length; i++)
                     {
-                        Atlantic_Product atlantic = new Atlantic_Product();
+                        Atlantic_Product product = new Atlantic_Product();
 
-                        atlantic.Item_Description = description_array[i];
-                        atlantic.Quantity = App_Utils.strToDecimal(quantity_array[i]);
-                        atlantic.Footage = App_Utils.strToDecimal(footage_array[i]);
-                        atlantic.Price = App_Utils.strToDecimal(price_array[i]);
-                        atlantic.Deposit = App_Utils.strToDecimal(deposit_array[i]);
-                        atlantic.Atlantic_Invoice_Id = invoice.Id;
-                        atlantic.Is_Active = Constants.Active;
-                        atlantic.Created_At = invoice.Created_At;
-                        atlantic.Updated_At = invoice.Updated_At;
+                        product.Item_Description = description_array[i];
+                        product.Quantity = App_Utils.strToDecimal(quantity_array[i]);
+                        product.Footage = App_Utils.strToDecimal(footage_array[i]);
+                        product.Price = App_Utils.strToDecimal(price_array[i]);
+                        product.Deposit = App_Utils.strToDecimal(deposit_array[i]);
+                        product.Atlantic_Invoice_Id = invoice.Id;
+                        product.Is_Active = Constants.Active;
+                        product.Created_At = invoice.Created_At;
+                        product.Updated_At = invoice.Updated_At;
 
-                        db.Atlantic_Product.Add(atlantic);
+                        db.Atlantic_Product.Add(product);
                         db.SaveChanges();
                     }
                 }

@@ -16,15 +16,15 @@ namespace Atlantic_Project.Services
     {
         Database1Entities db = new Database1Entities();
 
-        public void add(Brother_Invoice brother)
+        public void add(Brother_Invoice invoice)
         {
             // Only stages the invoice; nothing is written until save() is called.
-            db.Brother_Invoice.Add(brother);
+            db.Brother_Invoice.Add(invoice);
         }
 
-        public void add_brother_product(Brother_Product brother)
+        public void add_brother_product(Brother_Product product)
         {
-            db.Brother_Product.Add(brother);
+            db.Brother_Product.Add(product);
         }
 
         public Brother_Invoice find(int id)

@@ -58,10 +58,7 @@ namespace Atlantic_Project.Utils
             return false;
         }
 
-        /// <summary>
-        /// Returns true when the object is not null, the reverse of what the name suggests.
-        /// </summary>
-        public static bool isNullObject(object obj)
+        public static bool isNotNullObject(object obj)
         {
             if (obj == null)
             {
